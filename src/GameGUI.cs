@@ -19,6 +19,10 @@ public class GameGUI : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{	
+		resumeButton.onClick.AddListener(() => Resume());
+		controlsButton.onClick.AddListener(() => Controls());
+		quitButton.onClick.AddListener(() => QuitGame());
+		returnButton.onClick.AddListener(() => ReturnMenu());
 	}
 	
 	// Update is called once per frame
