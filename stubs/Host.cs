@@ -88,9 +88,12 @@ namespace UnityEngine
                 body.Move();
             }
             frames++;
-            Objects.RemoveAll(o => Doomed.Any(d => Within(o, d)));
-            routines.RemoveAll(r => !Objects.Contains(r.Owner.gameObject));
-            Doomed.Clear();
+            if (Doomed.Count > 0)
+            {
+                Objects.RemoveAll(o => Doomed.Any(d => Within(o, d)));
+                routines.RemoveAll(r => !Objects.Contains(r.Owner.gameObject));
+                Doomed.Clear();
+            }
             WasHeld = new HashSet<KeyCode>(Held);
             if (PendingLevel >= 0)
             {
