@@ -26,7 +26,7 @@ public class DoorScript : MonoBehaviour {
 		{
 			infoText.text = "Press E to Open";
 			
-			if(Input.GetKeyDown(KeyCode.E))
+			if(Input.GetKey(KeyCode.E))
 			{
 				GameObject.Find("Janitor").GetComponent<Animator>().SetBool("Action", true);
 

@@ -26,7 +26,7 @@ public class EnemyScript : MonoBehaviour {
 		{
 			infoText.text = "Press E to Dispose of Body";
 			
-			if(Input.GetKeyDown(KeyCode.E))
+			if(Input.GetKey(KeyCode.E))
 			{
 				GameObject.Find("Janitor").GetComponent<Animator>().SetBool("Action", true);
 				GameObject.Find("Janitor").GetComponent<AudioSource>().clip = zipper;

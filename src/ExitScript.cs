@@ -24,12 +24,20 @@ public class ExitScript : MonoBehaviour {
 		{
 			infoText.text = "Press E to Exit";
 			
-			if(Input.GetKeyDown(KeyCode.E))
+			if(Input.GetKey(KeyCode.E))
 			{
 				Application.LoadLevel(3);
 			}
 		}
 		else
+		{
+			infoText.text = string.Empty;
+		}
+	}
+	
+	void OnTriggerExit (Collider other)
+	{
+		if(other.tag == "Player")
 		{
 			infoText.text = string.Empty;
 		}

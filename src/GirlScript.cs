@@ -31,8 +31,9 @@ public class GirlScript : MonoBehaviour {
 			infoText.text = "Press E to Wake Up";
 			
 			// wokenUp guards against a second wake-up within the same trigger stay.
-			if(Input.GetKeyDown(KeyCode.E) && !wokenUp)
+			if(Input.GetKey(KeyCode.E) && !wokenUp)
 			{
+				wokenUp = true;
 				GameObject.Find("Janitor").GetComponent<Animator>().SetBool("Action", true);
 				GameObject.Find("Janitor").GetComponent<AudioSource>().clip = girlScream;
 				GameObject.Find("Janitor").GetComponent<AudioSource>().Play();

@@ -26,7 +26,7 @@ public class GunShellScript : MonoBehaviour {
 		{
 			infoText.text = "Press E to Pick Up Shells";
 			
-			if(Input.GetKeyDown(KeyCode.E))
+			if(Input.GetKey(KeyCode.E))
 			{
 				if(!GameObject.Find("Janitor").GetComponent<AudioSource>().isPlaying)
 				{

@@ -28,4 +28,12 @@ public class SinkScript : MonoBehaviour {
 			}
 		}
 	}
+	
+	void OnTriggerExit (Collider other)
+	{
+		if(other.tag == "Player")
+		{
+			infoText.text = string.Empty;
+		}
+	}
 }

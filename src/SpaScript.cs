@@ -45,7 +45,7 @@ public class SpaScript : MonoBehaviour {
             {
                 infoText.text = "Press E to Clean Spa";
 
-                if (Input.GetKeyDown(KeyCode.E) )
+                if (Input.GetKey(KeyCode.E) )
                 {
                     GameObject.Find("Janitor").GetComponent<Animator>().SetBool("Action", true);
                     renderer.material = mat;

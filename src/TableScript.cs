@@ -25,14 +25,23 @@ public class TableScript : MonoBehaviour {
         {
             infoText.text = "Press F to fix Table";
 
-            if(Input.GetKeyDown(KeyCode.F) )
+            if(Input.GetKey(KeyCode.F) )
             {
                 Instantiate(tableFixed, transform.parent.transform.position, transform.parent.transform.rotation);
                 // Disabling the trigger stops a second copy spawning before the destroy takes
                 // effect.
                 collider.enabled = false;
                 Destroy(transform.parent.gameObject);
+                infoText.text = string.Empty;
             }
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if(other.tag == "Player")
+        {
+            infoText.text = string.Empty;
         }
     }
 }

@@ -27,4 +27,12 @@ public class ToiletScript : MonoBehaviour {
 			}
 		}
 	}
+	
+	void OnTriggerExit (Collider other)
+	{
+		if(other.tag == "Player")
+		{
+			infoText.text = string.Empty;
+		}
+	}
 }

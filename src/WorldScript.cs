@@ -34,6 +34,11 @@ public class WorldScript : MonoBehaviour {
 
 	int Checkmark = 3;
 
+	/// <summary>
+	/// Counts the messages shown, so that only the newest one lowers the panel.
+	/// </summary>
+	int lastMessage = 0;
+
 	// Use this for initialization
 	void Start () 
     {
@@ -93,18 +98,18 @@ public class WorldScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows a message for 10 seconds; an earlier message ending can lower the panel while a newer
-	/// one is still meant to show.
+	/// Shows a message for 10 seconds; while a newer one shows, the panel stays up for that one.
 	/// </summary>
 	IEnumerator CustomMessage(string i, string a)
 	{
 		audio.Play();
 		ShiftON = true;
+		int message = ++lastMessage;
 		
 		authorText.text = a;
 		messageText.text = i;
 		yield return new WaitForSeconds(10);
-		ShiftON = false;
+		if(message == lastMessage) ShiftON = false;
 	}
 
 	/// <summary>
@@ -114,38 +119,42 @@ public class WorldScript : MonoBehaviour {
 	IEnumerator Messages ()
 	{
 		ShiftON = true;
+		int message = ++lastMessage;
         audio.Play();
 		authorText.text = "Sender: M";
 		messageText.text = "Bond's made an absolute mess again,and it's your job to make sure it never happened, Get to work.";
 		yield return new WaitForSeconds(10);
-		ShiftON = false;
+		if(message == lastMessage) ShiftON = false;
 
 		yield return new WaitForSeconds(2);
 
         audio.Play();
         ShiftON = true;
+        message = ++lastMessage;
         authorText.text = "Sender: Q";
         messageText.text = "We've sent you a checklist, you'll need to get it all done quickly!";
         yield return new WaitForSeconds(10);
-        ShiftON = false;
+        if(message == lastMessage) ShiftON = false;
 
 		yield return new WaitForSeconds(38);
 
         audio.Play();
         ShiftON = true;
+        message = ++lastMessage;
         authorText.text = "Sender: M";
         messageText.text = "You'll have to pick up the pace, we've been informed that the local police are on their way. You only have 3 Minutes!";
         yield return new WaitForSeconds(10);
-        ShiftON = false;
+        if(message == lastMessage) ShiftON = false;
 
 		yield return new WaitForSeconds(110);
 
 		audio.Play();
 		ShiftON = true;
+		message = ++lastMessage;
 		authorText.text = "Sender: M";
 		messageText.text = "You only have 1 Minute! Make sure you don't miss anything.";
 		yield return new WaitForSeconds(10);
-		ShiftON = false;
+		if(message == lastMessage) ShiftON = false;
 	}
 
 	/// <summary>

@@ -71,9 +71,10 @@ public class LevelTests
     }
 
     [Fact]
-    public void TableIsFixed()
+    public void TableIsFixedAndItsPromptGoesWhenLeftOrFixed()
     {
-        new Play("click Play", "move 1 0 9", "hold F 0").InOrder("InfoText: Press F to fix Table", "FixedTable(Clone) added", "Table removed");
+        new Play("click Play", "move 1 0 9", "move 1 0 0.75", "move -1 0 0.75", "hold F 0").InOrder("InfoText: Press F to fix Table",
+            "InfoText: ", "InfoText: Press F to fix Table", "FixedTable(Clone) added", "Table removed", "InfoText: ");
     }
 
     [Fact]
@@ -96,11 +97,11 @@ public class LevelTests
     }
 
     [Fact]
-    public void SinkAndToiletHideTheirPromptWhileTheySound()
+    public void SinkAndToiletHideTheirPromptWhileTheySoundAndWhenLeft()
     {
-        var play = new Play("click Play", "move 1 0 13.5", "hold F 0", "wait 1.2", "move 1 0 1.5", "hold F 0");
-        play.InOrder("InfoText: Press F to use sink", "Sink plays Tap", "InfoText: ", "InfoText: Press F to use sink",
-            "InfoText: Press F to flush toilet", "Toilet plays Flush", "InfoText: ");
+        var play = new Play("click Play", "move 1 0 13.5", "hold F 0", "wait 1.2", "move 1 0 1.5", "hold F 0", "wait 1.2", "move 1 0 0.75");
+        play.InOrder("InfoText: Press F to use sink", "Sink plays Tap", "InfoText: ", "InfoText: Press F to use sink", "InfoText: ",
+            "InfoText: Press F to flush toilet", "Toilet plays Flush", "InfoText: ", "InfoText: Press F to flush toilet", "InfoText: ");
     }
 
     [Fact]
@@ -129,7 +130,9 @@ public class LevelTests
         var play = new Play("click Play", "move 1 0 1.5", "hold E 3", "move 1 0 1.5", "hold E 0", "move 1 0 1.5", "hold E 0",
             "move 1 0 1.5", "hold E 0", "move 1 0 1.5", "hold E 0", "move 1 0 1.5", "hold F 0", "wait 3");
         play.InOrder("Panel/Message: Well Done! Now get out of there.", "Exit shown");
-        play.Then("move 1 0 7.5", "hold E 0");
+        play.Then("move 1 0 7.5", "move 1 0 1");
+        Assert.Equal("InfoText: ", play.Events.Last(e => e.StartsWith("InfoText")));
+        play.Then("move -1 0 1", "hold E 0");
         Assert.Equal("scene 3", play.Events[^1]);
     }
 
