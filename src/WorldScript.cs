@@ -32,7 +32,7 @@ public class WorldScript : MonoBehaviour {
 	public static bool Broken =false;
     public static bool Spa = false;
 
-	int Checkmark = 3;
+	int checkInterval = 3;
 
 	/// <summary>
 	/// Counts the messages shown, so that only the newest one lowers the panel.
@@ -53,7 +53,7 @@ public class WorldScript : MonoBehaviour {
         Spa = false;
 
 		// Polls the task tags every 3 seconds rather than every frame.
-		InvokeRepeating("Invoke2",Checkmark,Checkmark);
+		InvokeRepeating("CheckTasks",checkInterval,checkInterval);
 		StartCoroutine(Messages());
 	}
 	
@@ -92,22 +92,22 @@ public class WorldScript : MonoBehaviour {
 
 	}
 
-	public void CustomNewMessage(string i, string a)
+	public void CustomNewMessage(string text, string author)
 	{
-		StartCoroutine(CustomMessage(i,a));
+		StartCoroutine(CustomMessage(text,author));
 	}
 
 	/// <summary>
 	/// Shows a message for 10 seconds; while a newer one shows, the panel stays up for that one.
 	/// </summary>
-	IEnumerator CustomMessage(string i, string a)
+	IEnumerator CustomMessage(string text, string author)
 	{
 		audio.Play();
 		ShiftON = true;
 		int message = ++lastMessage;
 		
-		authorText.text = a;
-		messageText.text = i;
+		authorText.text = author;
+		messageText.text = text;
 		yield return new WaitForSeconds(10);
 		if(message == lastMessage) ShiftON = false;
 	}
@@ -160,7 +160,7 @@ public class WorldScript : MonoBehaviour {
 	/// <summary>
 	/// Each task becomes true once no object with its tag remains; it is never set back to false.
 	/// </summary>
-	void Invoke2 ()
+	void CheckTasks ()
 	{
 
 
