@@ -7,7 +7,7 @@ public class ShiftScript : MonoBehaviour {
 
 	public float positionY;
 	public float positionY2;
-	float positionY3;
+	float targetY;
 
 	public float speed;
 
@@ -21,21 +21,21 @@ public class ShiftScript : MonoBehaviour {
 		
 		if(WorldScript.ShiftON == true)
 		{
-			positionY3 = positionY;
+			targetY = positionY;
 		}
 		else
 		{
-			positionY3 = positionY2;
+			targetY = positionY2;
 		}
 
 		// Both checks apply inside the 5-unit band below the target, so the panel jitters there
 		// instead of stopping.
-		if(transform.position.y <= positionY3)
+		if(transform.position.y <= targetY)
 		{
 			transform.Translate(0,speed,0);
 		}
 
-		if(transform.position.y >= positionY3 - 5)
+		if(transform.position.y >= targetY - 5)
 		{
 			transform.Translate(0,-speed,0);
 		}
