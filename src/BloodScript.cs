@@ -55,8 +55,7 @@ public class BloodScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider coll)
 	{
-		GameObject Janitor = coll.gameObject;
-		if(Janitor.tag == "Player")
+		if(coll.tag == "Player")
 		{
 			mop = true;
 		}
@@ -64,8 +63,7 @@ public class BloodScript : MonoBehaviour {
 
 	void OnTriggerExit(Collider coll)
 	{
-		GameObject Janitor = coll.gameObject;
-		if(Janitor.tag == "Player")
+		if(coll.tag == "Player")
 		{
 			mop = false;
 		}

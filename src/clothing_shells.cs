@@ -24,8 +24,7 @@ public class clothing_shells : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider coll)
 	{
-		GameObject Janitor = coll.gameObject;
-		if(Janitor.tag == "Player")
+		if(coll.tag == "Player")
 		{
 			mop = true;
 		}
@@ -33,8 +32,7 @@ public class clothing_shells : MonoBehaviour {
 	
 	void OnTriggerExit(Collider coll)
 	{
-		GameObject Janitor = coll.gameObject;
-		if(Janitor.tag == "Player")
+		if(coll.tag == "Player")
 		{
 			mop = false;
 		}
