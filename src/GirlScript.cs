@@ -43,7 +43,7 @@ public class GirlScript : MonoBehaviour {
                 // The made bed takes the old bed's position and rotation before the old bed is
                 // destroyed.
                 Instantiate(madeBed,bed.transform.position,bed.transform.rotation);
-                Destroy(bed.gameObject);
+                Destroy(bed);
 				GameObject.Find("Janitor").GetComponent<Animator>().SetBool("Action", false);
 				
 			}

@@ -27,7 +27,7 @@ public class TableScript : MonoBehaviour {
 
             if(Input.GetKey(KeyCode.F) )
             {
-                Instantiate(tableFixed, transform.parent.transform.position, transform.parent.transform.rotation);
+                Instantiate(tableFixed, transform.parent.position, transform.parent.rotation);
                 // Disabling the trigger stops a second copy spawning before the destroy takes
                 // effect.
                 collider.enabled = false;
